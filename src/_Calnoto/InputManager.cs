@@ -1,0 +1,9 @@
+namespace _Calnoto
+{
+    /// <summary>
+    /// Provides only the singleton Instance and has no members of its own.
+    /// </summary>
+    public class InputManager : MonoSingleton<InputManager>
+    {
+    }
+}
