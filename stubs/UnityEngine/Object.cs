@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public virtual string name { get; set; }
+        public string name { get; set; }
 
         internal virtual bool IsAlive => true;
 
@@ -111,7 +111,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         internal override bool IsAlive => gameObject.IsAlive;
 
