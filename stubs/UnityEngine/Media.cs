@@ -32,10 +32,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => Engine.Objects
-            .Where(o => o.activeInHierarchy && o.CompareTag("MainCamera"))
-            .Select(o => o.GetComponent<Camera>())
-            .FirstOrDefault(c => c != null && c.enabled);
+        public static Camera main => Engine.Active<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
     }
 
     public class AudioClip : Object
