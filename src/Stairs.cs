@@ -61,7 +61,7 @@ public class Stairs : MonoBehaviour
     {
         if (!_playerRb) return;
 
-        if (!_isClimbing && Input.GetButtonDown("Jump") || Input.GetAxisRaw("Vertical") > 0.1f)
+        if (!_isClimbing && (Input.GetButtonDown("Jump") || Input.GetAxisRaw("Vertical") > 0.1f))
             StartClimb();
         else if (_isClimbing && Input.GetButtonDown("Jump")) LeaveClimb();
     }

@@ -41,7 +41,7 @@ public class UIManager : MonoSingleton<UIManager>
         if (!_scoreText) _scoreText = GetComponentInChildren<Text>();
         if (!_healthText) _healthText = GetComponentInChildren<Text>();
 
-        _scoreAnimator = GetComponentInChildren<Animator>();
+        if (!_scoreAnimator) _scoreAnimator = GetComponentInChildren<Animator>();
 
         // Shows the starting score and plays the score animation.
         UpdateScoreUI();

@@ -266,6 +266,12 @@ public class JobTests
         Run(51);
         Assert.True(ui == null);
         Assert.Equal(60, UIManager.Instance.Life);
+
+        // The score animator set in the scene plays, though another Animator comes first under the HUD.
+        Engine.Start(Scenes.Build[0], Scenes.Build[1], () => { Scenes.Build[2](); Find("UI").AddComponent<Animator>(); });
+        SceneManager.LoadScene(2);
+        Run(2);
+        Assert.Equal(true, Parameter("Score", "ScoreUp"));
     }
 
     [Fact]
