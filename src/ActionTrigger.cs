@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ActionTrigger : MonoBehaviour
 {
-    private bool _actionRange;
+    private bool _inActionRange;
     private Actionable _actionable;
     private bool _isActive;
 
@@ -13,7 +13,7 @@ public class ActionTrigger : MonoBehaviour
     {
         if (collision.CompareTag("Player"))
         {
-            _actionRange = true;
+            _inActionRange = true;
         }
     }
 
@@ -21,7 +21,7 @@ public class ActionTrigger : MonoBehaviour
     {
         if (collision.CompareTag("Player"))
         {
-            _actionRange = false;
+            _inActionRange = false;
         }
     }
 
@@ -34,7 +34,7 @@ public class ActionTrigger : MonoBehaviour
     {
         // Acts only while the player is inside the trigger, and only on the frame Submit goes
         // down, so holding the button toggles once.
-        if (!_actionRange || !Input.GetButtonDown("Submit")) return;
+        if (!_inActionRange || !Input.GetButtonDown("Submit")) return;
 
         // Each press flips the state, and the Actionable mirrors it.
         _isActive = !_isActive;
