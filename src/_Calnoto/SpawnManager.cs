@@ -12,7 +12,7 @@ namespace _Calnoto
             {
                 // Skips an entry once MaxObjects have spawned or before NextSpawn.
                 if (spawn.CurrentObjects >= spawn.MaxObjects) continue;
-                if (!(Time.time >= spawn.NextSpawn)) continue;
+                if (Time.time < spawn.NextSpawn) continue;
 
                 spawn.CurrentObjects++;
 
