@@ -15,10 +15,8 @@ public class MovingObject : MonoBehaviour
 
     private void GoToNextPoint()
     {
-        var size = _patrolPoints.Length;
-
         // Wraps to index 0 after the last point, so the route loops.
-        _currentIndex = (_currentIndex + 1) % size;
+        _currentIndex = (_currentIndex + 1) % _patrolPoints.Length;
 
         _targetPoint = _patrolPoints[_currentIndex].position;
     }

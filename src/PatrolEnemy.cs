@@ -25,10 +25,8 @@ public class PatrolEnemy : MonoBehaviour
 
     private void GoToNextPoint()
     {
-        var size = _patrolPoints.Length;
-
         // Wraps to index 0 after the last point, so the patrol loops.
-        _currentIndex = (_currentIndex + 1) % size;
+        _currentIndex = (_currentIndex + 1) % _patrolPoints.Length;
 
         _currentPoint = _patrolPoints[_currentIndex].position;
     }
